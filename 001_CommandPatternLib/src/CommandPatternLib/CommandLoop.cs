@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace CommandPatternLib
+{
+    public class CommandLoop:ICommandLoop
+    {
+        public ICommandRepository commandRepository { get; set; }
+
+    
+        public async Task RunAsync() 
+        {
+            string command ="";
+            object[] parameters = null;
+            while (true) 
+            {
+                Console.Write(">");
+                command = Console.ReadLine();
+                   
+                if (command.Contains(","))
+                {
+                    var v = command.Split(',');
+                    command = v[0];
+                    object[] p = v.ToList().Skip(1).ToArray();
+                    parameters = p;
+                }
+                if (command.ToLower() == "exit")
+                {
+                    break;
+                }
+                else if(command.ToLower() == "clear")
+                {
+                    Console.Clear(); continue;
+                }
+                await commandRepository.ExecuteAsync(command, parameters);
+            }
+        }
+    }
+}

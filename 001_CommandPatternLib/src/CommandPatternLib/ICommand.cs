@@ -1,0 +1,9 @@
+namespace CommandPatternLib
+{
+    public interface ICommand
+    {
+        ICommandReceiver Execute(object[] parameter);
+    }
+    
+    
+}

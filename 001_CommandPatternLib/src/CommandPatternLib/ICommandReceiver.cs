@@ -1,0 +1,7 @@
+namespace CommandPatternLib
+{
+    public interface ICommandReceiver
+    {
+        string GetState();
+    }
+}

@@ -1,0 +1,10 @@
+namespace CommandPatternLib
+{
+    public interface IURCommand:ICommand
+    {
+        ICommandReceiver Undo();
+
+        ICommandReceiver Redo();
+        void Update(ICommandReceiver value);
+    }
+}
