@@ -13,6 +13,7 @@ namespace CommandPatternLib
         {
             this.commandRepository = commandRepository;
             this.currentCategory = "root";
+            commandRepository.CreateCommandCategory(currentCategory);
         }
 
         // Current Category handling

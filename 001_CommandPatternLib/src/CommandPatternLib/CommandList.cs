@@ -33,7 +33,7 @@ namespace CommandPatternLib
             }
         }
 
-        public IEnumerable<string> GetCommandNames() => commands.Keys.Concat(commands.Keys);
+        public IEnumerable<string> GetCommandNames() => commands.Keys;
 
         public string GetHelp()
         {

@@ -39,6 +39,10 @@ namespace CommandPatternLib
                 {
                     await commandInvoker.ExecuteAsync(command, parameters);
                 }
+                else if (command.ToLower() == "undo" || command.ToLower() == "redo")
+                {
+                    await commandInvoker.ExecuteAsync(command, parameters);
+                }
             }
         }
     }
