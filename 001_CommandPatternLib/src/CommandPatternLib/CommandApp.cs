@@ -72,14 +72,14 @@ namespace CommandPatternLib
             while (keepRunning)
             {
                 Console.Write(CurrentCategory + "> ");
-                var input = Console.ReadLine();
+                var input = Console.ReadLine() ?? "exit";
 
                 if (string.IsNullOrEmpty(input))
                     continue;
 
                 var parts = input.Split(new[] { ' ' }, 2);
                 var command = parts[0].ToLower();
-                string[] parameters = parts.Length > 1 ? parts[1].Split(new[] { ',', ' ' }) : Array.Empty<string>();
+                string[] parameters = parts.Length > 1 ? parts[1].Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries) : Array.Empty<string>();
 
                 if (command == "exit" || command == "quit")
                 {

@@ -16,7 +16,8 @@ namespace CommandPatternLib
             while (true) 
             {
                 Console.Write(">");
-                command = Console.ReadLine();
+                command = Console.ReadLine() ?? "exit";
+                parameters = new object[] { };
                    
                 if (command.Contains(","))
                 {

@@ -25,14 +25,14 @@ namespace CommandPatternLib
             {
                 Console.Write(objType+"> ");
                 var input = Console.ReadLine(); // Example: "printobject 1,2,3" or "printobject,2,3"
-                if (input == null) continue;
+                if (input == null) return;
                
                 var parts = input.Split(new[] { ' ', ',' }, 2).ToList().Select(x=>x.Trim()).ToArray();
                 var command = parts[0];
                 
                 if (parts.Length > 1)
                 {
-                    parameters = parts[1].Split(new[] { ',', ' ' });
+                    parameters = parts[1].Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 }
                 else
                 {

@@ -27,6 +27,7 @@ namespace CommandPatternLib
                 if (commands[Command].Item2.Invoke(Command))
                 {
                     commands[Command].Item1.Update(current);
+                    commandList.RemoveRange(CommandIndex + 1, commandList.Count - CommandIndex - 1);
                     commandList.Add(commands[Command].Item1);
                     CommandIndex = commandList.Count - 1;
                     current = commandList[CommandIndex].Execute(p);

@@ -18,13 +18,14 @@ namespace CommandPatternLib
             while (true) 
             {
                 Console.Write(">");
-                command = Console.ReadLine();
+                command = Console.ReadLine() ?? "exit";
+                parameters = new object[] { };
                    
                 if (command.Contains(" "))
                 {
                     var v = command.Split(new char[] {' ',','});
                     command = v[0];
-                    object[] p = v.Skip(1).ToArray();
+                    object[] p = v.Skip(1).Where(x => x.Length > 0).ToArray();
                     parameters = p;
                 }
                 if (command.ToLower() == "exit")

@@ -12,14 +12,15 @@ namespace CommandPatternLib.Tests
     // Every loop reads and writes the console, so all its tests stay in this one class: xunit runs them one by one
     public class ConsoleLoopTests
     {
-        private static readonly string[] States = { "Value: 5", "Value: 8", "Value: 5", "Value: 0", "Value: 5", "Value: 8" };
+        private static readonly string[] States = { "Value: 5", "Value: 8", "Value: 5", "Value: 0", "Value: 5", "Value: 8", "Value: 5", "Value: 6", "Value: 5", "Value: 0" };
 
         private static async Task<StringWriter> Run(Func<Task> loop, params string[] lines)
         {
             var output = new StringWriter();
             Console.SetIn(new StringReader(string.Join("\n", lines) + "\n"));
             Console.SetOut(output);
-            await loop();
+            // a loop that does not end at the end of input fails here instead of hanging
+            await Task.Run(loop).WaitAsync(TimeSpan.FromSeconds(10));
             return output;
         }
 
@@ -59,11 +60,12 @@ namespace CommandPatternLib.Tests
         {
             var app = NewApp(new CommandRepository());
 
-            var output = await Run(app.RunAsync, "help", "hello Ann", "cc", "7", "exit");
+            var output = await Run(app.RunAsync, "help", "hello Ann", "cc", "7");
             WaitFor(output, "  - hello", "hello Ann", "1. root", "2. math", "Invalid selection.");
 
-            output = await Run(app.RunAsync, "cc", "2", "help", "sum 1,2 39", "wait 10", "sum 4 x", "exit");
+            output = await Run(app.RunAsync, "cc", "2", "help", "sum 1, 2 39", "wait 10", "sum 4 x", "exit", "cc");
             WaitFor(output, "Switched to category: math", "  - wait", "42", "waited 10", "Error executing command: ");
+            Assert.DoesNotContain("Invalid selection.", Text(output));
         }
 
         [Fact]
@@ -75,7 +77,7 @@ namespace CommandPatternLib.Tests
             var app = new SimpleCommandApp();
             app.AddCommandList(list);
 
-            var output = Lines(await Run(app.RunAsync, "help", "sum 20,22", "hello Ann", "x", "exit"));
+            var output = Lines(await Run(app.RunAsync, "help", "sum 20, 22", "hello Ann", "x"));
 
             Assert.Contains("sum - adds numbers", output);
             Assert.Contains("hello - greets", output);
@@ -83,6 +85,7 @@ namespace CommandPatternLib.Tests
             Assert.Contains("hello Ann", output);
             Assert.Contains("Unknown command: x", output);
             Assert.Equal(new[] { "sum", "hello" }, list.GetCommandNames());
+            Assert.Empty(Lines(await Run(app.RunAsync, "exit", "x")));
         }
 
         [Fact]
@@ -92,9 +95,10 @@ namespace CommandPatternLib.Tests
             NewApp(repository);
             repository.SetCurrentCategory("math");
 
-            var output = Lines(await Run(new CommandLoop { commandRepository = repository }.RunAsync, "sum,20,22", "hello,Ann", "exit"));
+            var loop = new CommandLoop { commandRepository = repository };
 
-            Assert.Equal(new[] { "42" }, output);
+            Assert.Equal(new[] { "42", "0" }, Lines(await Run(loop.RunAsync, "sum,20,22", "sum", "hello,Ann")));
+            Assert.Empty(Lines(await Run(loop.RunAsync, "exit", "sum,1")));
         }
 
         [Fact]
@@ -104,9 +108,11 @@ namespace CommandPatternLib.Tests
             invoker.AddCommand("add", new AddCommand(), x => true);
             invoker.AddCommand("refused", new AddCommand(), x => false);
 
-            var output = await Run(new URCommandLoop(invoker).RunAsync, "undo", "add,5", "refused,1", "add,3", "undo", "undo", "undo", "redo", "redo", "redo", "exit");
+            var output = await Run(new URCommandLoop(invoker).RunAsync, "undo", "add,5", "refused,1", "add,3", "undo", "undo", "undo", "redo", "redo", "redo", "undo", "add,1", "undo", "undo", "undo");
 
             Assert.Equal(States, Lines(output));
+            // "add" without an amount gets no parameters, not the last line's
+            await Assert.ThrowsAsync<IndexOutOfRangeException>(() => Run(new URCommandLoop(invoker).RunAsync, "add,1", "add", "exit"));
         }
 
         [Fact]
@@ -115,9 +121,10 @@ namespace CommandPatternLib.Tests
             var invoker = new URCommandInvoker<Counter>(new Counter());
             invoker.AddCommand("add", new AddCommand(), x => true);
 
-            var output = await Run(new CommandLoop<Counter>(invoker).RunAsync, "undo", "add 5", "add 3", "undo", "undo", "undo", "redo", "redo", "redo", "exit");
+            var output = await Run(new CommandLoop<Counter>(invoker).RunAsync, "undo", "add  5", "add 3", "undo", "undo", "undo", "redo", "redo", "redo", "undo", "add 1", "undo", "undo", "undo");
 
             Assert.Equal(States, Lines(output));
+            await Assert.ThrowsAsync<IndexOutOfRangeException>(() => Run(new CommandLoop<Counter>(invoker).RunAsync, "add 1", "add", "exit"));
         }
     }
 }

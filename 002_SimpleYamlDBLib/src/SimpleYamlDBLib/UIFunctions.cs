@@ -146,6 +146,7 @@ namespace SimpleYamlDBLib
         private static object PropertyInputMenu(object obj, Action<object, PropertyInfo> action)
         {
             var properties = obj.GetType().GetProperties();
+            currentIndex = 0;
             DisplayPropertyValues((from x in properties.ToList() select x.Name).ToArray(), (from y in properties select y.GetValue(obj)).ToArray());
             while (true)
             {
@@ -159,7 +160,7 @@ namespace SimpleYamlDBLib
                 {
                     currentIndex = (currentIndex == properties.Length - 1) ? 0 : currentIndex + 1;
                 }
-                else if (key.Key == ConsoleKey.Enter)
+                else if (key.Key == ConsoleKey.Enter && properties.Length > 0)
                 {
                     action(obj, properties[currentIndex]);
                 }
@@ -177,7 +178,7 @@ namespace SimpleYamlDBLib
         private static object displayMenu(ArrayList arr, object currentObj, string Subject)
         {
             int index = arr.IndexOf(currentObj);
-            object ret = null;
+            object ret = currentObj;
             while (true)
             {
                 // Clear the console and redraw the selection

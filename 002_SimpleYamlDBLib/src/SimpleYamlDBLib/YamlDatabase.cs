@@ -35,7 +35,7 @@ namespace SimpleYamlDBLib
         public int Save<T>(T obj)
         {
             var objects = LoadAll<T>();
-            int newId = (objects.Count > 0) ? GetObjectId(objects.Last()) + 1 : 1;
+            int newId = (objects.Count > 0) ? objects.Max(o => GetObjectId(o)) + 1 : 1;
             SetObjectId(obj, newId);
             objects.Add(obj);
             SaveToFile(objects);

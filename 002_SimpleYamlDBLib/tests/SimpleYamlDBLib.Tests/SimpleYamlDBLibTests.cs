@@ -24,8 +24,9 @@ namespace SimpleYamlDBLib.Tests
             Assert.True(db.Delete<Person>(1));
             Assert.False(db.Delete<Person>(1));
 
-            db.Save(new List<Person> { new Person { Id = 7, Name = "Cy" } });
-            Assert.Equal("Cy", Assert.Single(db.LoadAll<Person>()).Name);
+            db.Save(new List<Person> { new Person { Id = 7, Name = "Cy" }, new Person { Id = 3, Name = "Di" } });
+            Assert.Equal(new[] { "Cy", "Di" }, db.LoadAll<Person>().Select(x => x.Name));
+            Assert.Equal(8, db.Save(new Person { Name = "Ed" }));
             Directory.Delete(folder, true);
         }
     }
