@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using CommandPatternLib;
 namespace CommandPatternLib
 {
     public class CommandApp : ICommandApp

@@ -24,7 +24,7 @@ namespace CommandPatternLib
         
         public async Task ExecuteAsync(string command, object[] parameters)
         {
-            if (commands.Keys.ToList().Select(x => x.ToLower()).Contains(command.ToLower()))
+            if (commands.Keys.Select(x => x.ToLower()).Contains(command.ToLower()))
             {
                 var cmd = commands.Keys.FirstOrDefault(x => x.ToLower() == command.ToLower());
                 

@@ -23,8 +23,7 @@ namespace CommandPatternLib
                 {
                     var v = command.Split(',');
                     command = v[0];
-                    object[] p = v.ToList().Skip(1).ToArray();
-                    parameters = p;
+                    parameters = v.Skip(1).ToArray();
                 }
                 if (command.ToLower() == "exit")
                 {

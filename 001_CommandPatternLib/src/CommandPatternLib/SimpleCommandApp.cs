@@ -27,7 +27,7 @@ namespace CommandPatternLib
                 var input = Console.ReadLine(); // Example: "printobject 1,2,3" or "printobject,2,3"
                 if (input == null) return;
                
-                var parts = input.Split(new[] { ' ', ',' }, 2).ToList().Select(x=>x.Trim()).ToArray();
+                var parts = input.Split(new[] { ' ', ',' }, 2).Select(x=>x.Trim()).ToArray();
                 var command = parts[0];
                 
                 if (parts.Length > 1)

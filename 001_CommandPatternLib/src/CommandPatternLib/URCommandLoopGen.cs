@@ -25,8 +25,7 @@ namespace CommandPatternLib
                 {
                     var v = command.Split(new char[] {' ',','});
                     command = v[0];
-                    object[] p = v.Skip(1).Where(x => x.Length > 0).ToArray();
-                    parameters = p;
+                    parameters = v.Skip(1).Where(x => x.Length > 0).ToArray();
                 }
                 if (command.ToLower() == "exit")
                 {

@@ -147,7 +147,7 @@ namespace SimpleYamlDBLib
         {
             var properties = obj.GetType().GetProperties();
             currentIndex = 0;
-            DisplayPropertyValues((from x in properties.ToList() select x.Name).ToArray(), (from y in properties select y.GetValue(obj)).ToArray());
+            DisplayPropertyValues((from x in properties select x.Name).ToArray(), (from y in properties select y.GetValue(obj)).ToArray());
             while (true)
             {
                 var key = Console.ReadKey(true);
@@ -170,7 +170,7 @@ namespace SimpleYamlDBLib
                 }
                 // Redraw the lines after each key press
                 Console.Clear();
-                DisplayPropertyValues((from x in properties.ToList() select x.Name).ToArray(), (from y in properties select y.GetValue(obj)).ToArray());
+                DisplayPropertyValues((from x in properties select x.Name).ToArray(), (from y in properties select y.GetValue(obj)).ToArray());
             }
             return obj;
         }
