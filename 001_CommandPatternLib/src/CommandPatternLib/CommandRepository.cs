@@ -11,16 +11,16 @@ namespace CommandPatternLib
         private Dictionary<string,ICommandInvoker> invokers = new Dictionary<string,ICommandInvoker>();
       
 
-        public void RegisterCommand(string type, string strCommand, Func<object[], Task> action) 
+        public void RegisterCommand(string Category, string strCommand, Func<object[], Task> action) 
         {
-            if (invokers.ContainsKey(type))
-                invokers[type].RegisterCommand(strCommand, action);
+            if (invokers.ContainsKey(Category))
+                invokers[Category].RegisterCommand(strCommand, action);
 
         }
-        public void RegisterCommand(string type, string strCommand, Action<object[]> action)
+        public void RegisterCommand(string Category, string strCommand, Action<object[]> action)
         {
-            if (invokers.ContainsKey(type))
-                invokers[type].RegisterCommand(strCommand, action);
+            if (invokers.ContainsKey(Category))
+                invokers[Category].RegisterCommand(strCommand, action);
 
         }
 

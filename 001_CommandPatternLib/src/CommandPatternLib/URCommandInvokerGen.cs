@@ -20,7 +20,7 @@ namespace CommandPatternLib
             current = obj;
         }
 
-        public void Execute(string Command, object[] p)
+        public void Execute(string Command, object[] parameters)
         {
             if (commands.Keys.Contains(Command))
             {
@@ -30,7 +30,7 @@ namespace CommandPatternLib
                     commandList.RemoveRange(CommandIndex + 1, commandList.Count - CommandIndex - 1);
                     commandList.Add(commands[Command].Item1);
                     CommandIndex = commandList.Count - 1;
-                    current = commandList[CommandIndex].Execute(p);
+                    current = commandList[CommandIndex].Execute(parameters);
                     Console.WriteLine(current.GetState());
                 }
 
